@@ -299,7 +299,7 @@ namespace DesktopPaintor
             SaveCmd.Enabled = true;
             // From no mode, a new thread runs a fresh PaintForm. From Eraser, the running form is
             // only switched back to painting, with no second form.
-            if (Config.PaintFun == Config.PaintFunction.None)
+            if (Config.PaintFun == Config.PaintFunction.Empty)
             {
                 Config.PaintFun = Config.PaintFunction.PaintOnScreen;
                 new Thread(new ThreadStart(PaintFrom)).Start();
@@ -317,7 +317,7 @@ namespace DesktopPaintor
             EraserCmd.Enabled = true;
             SettingsCmd.Enabled = false;
             SaveCmd.Enabled = true;
-            if (Config.PaintFun == Config.PaintFunction.None)
+            if (Config.PaintFun == Config.PaintFunction.Empty)
             {
                 Config.PaintFun = Config.PaintFunction.PaintOnEmpty;
                 new Thread(new ThreadStart(PaintFrom)).Start();

@@ -19,7 +19,7 @@ namespace DesktopPaintor
 
             foreach (System.Diagnostics.Process process1 in process)
             {
-                if (currentprocess.ProcessName == process1.ProcessName && currentprocess.Id != process1.Id)
+                if (currentprocess.ProcessName == ProgramName(process1) && currentprocess.Id != process1.Id)
                 {//如果该进程名与当前进程名相同并且进程id不相同 则跳过并退出当前程序
                     return;
                 }
@@ -33,6 +33,34 @@ namespace DesktopPaintor
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new MainForm());
+        }
+
+        /// <summary>
+        /// Mono gives its own process the program's name, but another copy the runtime's
+        /// (mono-sgen); for that one the program is read from the command line that started it.
+        /// </summary>
+        static string ProgramName(System.Diagnostics.Process process)
+        {
+            try
+            {
+                string cmdline = "/proc/" + process.Id + "/cmdline";
+                if (Type.GetType("Mono.Runtime") != null && System.IO.File.Exists(cmdline))
+                {
+                    string[] args = System.IO.File.ReadAllText(cmdline).Split('\0');
+                    if (System.IO.Path.GetFileName(args[0]).StartsWith("mono"))
+                    {
+                        foreach (string arg in args)
+                        {
+                            if (arg.EndsWith(".exe", StringComparison.OrdinalIgnoreCase))
+                                return System.IO.Path.GetFileNameWithoutExtension(arg);
+                        }
+                    }
+                }
+            }
+            catch (System.IO.IOException)
+            {
+            }
+            return process.ProcessName;
         }
 
         static void Application_ThreadException(object sender, System.Threading.ThreadExceptionEventArgs e)

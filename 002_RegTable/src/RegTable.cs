@@ -4,6 +4,10 @@ using System.IO;
 
 namespace RegTable
 {
+    /// <summary>
+    /// Key names are compared without case, as the registry keeps them; Mono lists them in lower
+    /// case.
+    /// </summary>
     public class RegTable
     {
         public void Create_Registry_DesktopPainter()
@@ -41,7 +45,7 @@ namespace RegTable
             string[] names = aimdir.GetSubKeyNames();
             foreach (string itemname in names)
             {
-                if (itemname == name)
+                if (string.Equals(itemname, name, StringComparison.OrdinalIgnoreCase))
                 {
                     aimdir.DeleteSubKeyTree(name);
                 }
@@ -58,7 +62,7 @@ namespace RegTable
                 string[] names = aimdir.GetSubKeyNames();
                 foreach (string itemname in names)
                 {
-                    if (itemname == name)
+                    if (string.Equals(itemname, name, StringComparison.OrdinalIgnoreCase))
                     {
                         _exit = true;
                         return _exit;
@@ -77,7 +81,7 @@ namespace RegTable
                 string[] names = software.GetSubKeyNames();
                 foreach (string itemname in names)
                 {
-                    if (itemname == "DesktopPainter")
+                    if (string.Equals(itemname, "DesktopPainter", StringComparison.OrdinalIgnoreCase))
                     {
                         _exit = true;
                         return _exit;

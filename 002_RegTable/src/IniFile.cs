@@ -28,9 +28,10 @@ namespace RegTable
             for (int i = 0; i < lines.Count; i++)
             {
                 string line = lines[i].Trim();
-                if (line.StartsWith("[") && line.EndsWith("]"))
+                string name = SectionName(line);
+                if (name != null)
                 {
-                    inSection = string.Equals(line.Substring(1, line.Length - 2).Trim(), section, StringComparison.OrdinalIgnoreCase);
+                    inSection = string.Equals(name, section, StringComparison.OrdinalIgnoreCase);
                     if (inSection)
                         end = i + 1;
                 }
@@ -66,12 +67,21 @@ namespace RegTable
             foreach (string raw in File.ReadAllLines(path))
             {
                 string line = raw.Trim();
-                if (line.StartsWith("[") && line.EndsWith("]"))
-                    inSection = string.Equals(line.Substring(1, line.Length - 2).Trim(), section, StringComparison.OrdinalIgnoreCase);
+                string name = SectionName(line);
+                if (name != null)
+                    inSection = string.Equals(name, section, StringComparison.OrdinalIgnoreCase);
                 else if (inSection && IsKey(line, key))
                     return line.Substring(line.IndexOf('=') + 1).Trim();
             }
             return def;
+        }
+
+        /// <summary>
+        /// The name inside a [section] line, or null for any other line.
+        /// </summary>
+        private static string SectionName(string line)
+        {
+            return line.StartsWith("[") && line.EndsWith("]") ? line.Substring(1, line.Length - 2).Trim() : null;
         }
 
         private static bool IsKey(string line, string key)

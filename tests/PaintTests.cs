@@ -54,13 +54,18 @@ namespace DesktopPaintor.Tests
             using (Toolbar t = new Toolbar())
             {
                 PaintForm paint = t.StartPainting("PaintOnEmptyCmd");
+                int right = Screen.PrimaryScreen.Bounds.Width;
                 Toolbar.Stroke(paint, new Point(100, 300), new Point(200, 300));
+                Toolbar.Stroke(paint, new Point(right - 40, 400), new Point(right - 1, 400));
                 t.Click("EraserCmd");
                 Assert.Equal(Config.PaintFunction.Eraser, Config.PaintFun);
                 Assert.True(t.Run(() => t.Get<Button>("PaintOnEmptyCmd").Enabled));
                 Toolbar.Stroke(paint, new Point(90, 300), new Point(210, 300));
                 Assert.Equal(Page.ToArgb(), Toolbar.Pixel(paint, 150, 300).ToArgb());
                 Assert.Equal(Page.ToArgb(), Toolbar.Pixel(paint, 150, 303).ToArgb());
+                // Dragged on past the screen's edge, as onto a second monitor.
+                Toolbar.Stroke(paint, new Point(right - 50, 400), new Point(right + 50, 400));
+                Assert.Equal(Page.ToArgb(), Toolbar.Pixel(paint, right - 1, 400).ToArgb());
 
                 t.Click("PaintOnEmptyCmd");
                 Assert.Equal(Config.PaintFunction.PaintOnEmpty, Config.PaintFun);

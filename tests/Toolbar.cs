@@ -20,7 +20,6 @@ namespace DesktopPaintor.Tests
         public MainForm Form;
         public string Folder;
         Thread thread;
-        DateTime loaded;
         IntPtr handle;
 
         /// <summary>
@@ -39,7 +38,7 @@ namespace DesktopPaintor.Tests
             thread = new Thread(() =>
             {
                 Form = new MainForm();
-                Form.Load += (s, e) => { handle = Form.Handle; loaded = DateTime.Now; ready.Set(); };
+                Form.Load += (s, e) => { handle = Form.Handle; ready.Set(); };
                 Application.Run(Form);
             });
             thread.SetApartmentState(ApartmentState.STA);
@@ -187,9 +186,6 @@ namespace DesktopPaintor.Tests
 
         public void Dispose()
         {
-            // The fade thread calls Invoke a second after load and must find the form alive.
-            while (DateTime.Now - loaded < TimeSpan.FromSeconds(1.5))
-                Thread.Sleep(100);
             if (!Form.IsDisposed)
                 Form.Invoke(new MethodInvoker(Form.Close));
             thread.Join(10000);

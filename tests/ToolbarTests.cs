@@ -61,9 +61,13 @@ namespace DesktopPaintor.Tests
                 t.Click("AboutCmd");
                 Assert.Equal("AboutBox: About Desktop Paintor", shown);
 
-                Thread.Sleep(1500);
+                // Exit within a second of leaving the toolbar: its fade thread, still waiting, ends
+                // with it and does not call Invoke on the closed toolbar.
+                Toolbar.Call(t.Form, "_MouseLeave", null, EventArgs.Empty);
+                Thread glass = t.Get<Thread>("GlassThread");
                 t.Click("ExitCmd");
                 Toolbar.WaitFor(() => t.Form.IsDisposed);
+                Assert.True(glass.Join(500));
             }
         }
 

@@ -270,7 +270,7 @@ namespace DesktopPaintor
                 Config.PaintColor = ColorDial.Color;
                 // A non-zero mode means a paint form is running and must pick up the new colour.
                 // In mode 0 the colour only takes effect when painting next starts.
-                if ((int)Config.PaintFun != 0)
+                if ((int)Config.PaintFun != 0 && Paintf != null)
                 {
                     Paintf.PaintFunctionChange();
                 }
@@ -307,7 +307,7 @@ namespace DesktopPaintor
             if (Config.PaintFun == Config.PaintFunction.Eraser)
             {
                 Config.PaintFun = Config.PaintFunction.PaintOnScreen;
-                Paintf.PaintFunctionChange();
+                if (Paintf != null) Paintf.PaintFunctionChange();
             }
         }
         private void PaintOnEmpty_Click(object sender, EventArgs e)
@@ -325,7 +325,7 @@ namespace DesktopPaintor
             if (Config.PaintFun == Config.PaintFunction.Eraser)
             {
                 Config.PaintFun = Config.PaintFunction.PaintOnEmpty;
-                Paintf.PaintFunctionChange();
+                if (Paintf != null) Paintf.PaintFunctionChange();
             }
         }
 
@@ -341,7 +341,7 @@ namespace DesktopPaintor
                 PaintOnEmptyCmd.Enabled = true;
             EraserCmd.Enabled = false;
             Config.PaintFun = Config.PaintFunction.Eraser;
-            Paintf.PaintFunctionChange();
+            if (Paintf != null) Paintf.PaintFunctionChange();
         }
 
         private void numericUpDown1_ValueChanged(object sender, EventArgs e)
@@ -349,7 +349,7 @@ namespace DesktopPaintor
             Config.PaintWidth = (int)numericUpDown1.Value;
             // A running paint form must pick up the new width. With no paint form, the width only
             // takes effect when painting next starts.
-            if ((int)Config.PaintFun != 0)
+            if ((int)Config.PaintFun != 0 && Paintf != null)
             {
                 Paintf.PaintFunctionChange();
             }
@@ -443,6 +443,8 @@ namespace DesktopPaintor
             // only if the cursor is really outside the form's bounds.
             if (System.Windows.Forms.Cursor.Position.X < Location.X || System.Windows.Forms.Cursor.Position.X >= Location.X + this.Width || System.Windows.Forms.Cursor.Position.Y < Location.Y || System.Windows.Forms.Cursor.Position.Y >= Location.Y + this.Height)
             {
+                if (GlassThread.IsAlive)
+                    GlassThread.Abort();
                 GlassThread = new Thread(new ThreadStart(Glass));
                 GlassThread.Start();
             }
@@ -487,6 +489,9 @@ namespace DesktopPaintor
             {
                 components.Dispose();
             }
+            // A fade thread still waiting would call Invoke on the closed toolbar.
+            if (disposing && GlassThread != null && GlassThread.IsAlive)
+                GlassThread.Abort();
             base.Dispose(disposing);
         }
 

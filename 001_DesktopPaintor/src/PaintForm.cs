@@ -17,6 +17,11 @@ namespace DesktopPaintor
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                GrapBack.Dispose();
+                back.Dispose();
+            }
             base.Dispose(disposing);
         }
 
@@ -98,6 +103,7 @@ namespace DesktopPaintor
                 // The background is a copy of the snapshot and strokes go onto that copy, so back
                 // stays untouched and the eraser can restore from it.
                 BackgroundImage = (Image)back.Clone();
+                GrapBack.Dispose();
                 GrapBack = Graphics.FromImage(BackgroundImage);
             }));
         }
@@ -193,10 +199,15 @@ namespace DesktopPaintor
         #region Functions
         /// <summary>
         /// Clips a square to the screen and moves x and y in with it. Near the left edge, x=-3 with
-        /// width 10 gives x=0 and width 7.
+        /// width 10 gives x=0 and width 7. A square wholly off the screen, dragged past its edge,
+        /// keeps x and y and gives a one-pixel patch, which is then drawn off the screen as well.
         /// </summary>
         private Rectangle GetRectangle(ref int x, ref int y, int width, int height)
         {
+            if (x + width <= 0 || y + height <= 0 || x >= ScreenWidth || y >= ScreenHeight)
+            {
+                return new Rectangle(0, 0, 1, 1);
+            }
             if (x < 0)
             {
                 width += x;

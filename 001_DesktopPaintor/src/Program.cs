@@ -38,6 +38,8 @@ namespace DesktopPaintor
         /// <summary>
         /// Mono gives its own process the program's name, but another copy the runtime's
         /// (mono-sgen); for that one the program is read from the command line that started it.
+        /// A process that has ended since the list was taken, such as the shell that started this
+        /// one, has no name.
         /// </summary>
         static string ProgramName(System.Diagnostics.Process process)
         {
@@ -56,11 +58,15 @@ namespace DesktopPaintor
                         }
                     }
                 }
+                return process.ProcessName;
             }
             catch (System.IO.IOException)
             {
             }
-            return process.ProcessName;
+            catch (InvalidOperationException)
+            {
+            }
+            return null;
         }
 
         static void Application_ThreadException(object sender, System.Threading.ThreadExceptionEventArgs e)

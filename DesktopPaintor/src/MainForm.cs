@@ -365,7 +365,6 @@ namespace DesktopPaintor
             AboutBox f = new AboutBox();
             f.ShowDialog();
         }
-        private delegate void dele();
         /// <summary>
         /// Each PaintForm gets its own thread and message loop. The background flag keeps that
         /// thread from holding the process open after the toolbar exits.
@@ -377,7 +376,7 @@ namespace DesktopPaintor
             Application.Run(Paintf);
             // Application.Run returns once the paint form closes. The button reset is marshalled
             // to the toolbar's thread because those controls belong to it.
-            this.Invoke(new dele(() =>
+            this.Invoke(new MethodInvoker(() =>
             {
                 PaintOnScreenCmd.Enabled = true;
                 PaintOnEmptyCmd.Enabled = true;
@@ -457,7 +456,7 @@ namespace DesktopPaintor
         private void Glass()
         {
             Thread.Sleep(1000);
-            this.Invoke(new dele(() =>
+            this.Invoke(new MethodInvoker(() =>
             {
                 this.Opacity = 0.6;
             }));

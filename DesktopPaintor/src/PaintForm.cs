@@ -70,10 +70,9 @@ namespace DesktopPaintor
             PaintFunctionInit();
             PaintFunctionChange();
         }
-        private delegate void dele();
         private void PaintFunctionInit()
         {
-            mainForm.Invoke(new dele(() =>
+            mainForm.Invoke(new MethodInvoker(() =>
             {
                 back = new Bitmap(Screen.PrimaryScreen.Bounds.Width, Screen.PrimaryScreen.Bounds.Height);
 
@@ -109,7 +108,7 @@ namespace DesktopPaintor
         }
         public void PaintFunctionChange()
         {
-            mainForm.Invoke(new dele(() =>
+            mainForm.Invoke(new MethodInvoker(() =>
             {
                 int pw = Config.PaintWidth * 2;
                 HalfWidth = Config.PaintWidth;
@@ -158,7 +157,7 @@ namespace DesktopPaintor
         {
             base.Close();
             Config.PaintFun = Config.PaintFunction.Empty;
-            mainForm.Invoke(new dele(() =>
+            mainForm.Invoke(new MethodInvoker(() =>
             {
                 mainForm.OverPaint();
             }));

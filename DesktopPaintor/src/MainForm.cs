@@ -204,7 +204,7 @@ namespace DesktopPaintor
             Config.hotKeys[K_HideShow] = new HotKey(WinHotKey.KeyModifiers.Alt | WinHotKey.KeyModifiers.Control, Keys.H);
             // Ten slots, one for each K_ id. A combination that fails to register is replaced by
             // an empty HotKey, so its tooltip doesn't advertise a key that won't work.
-            for (int i = 0; i < 10; i++)
+            for (int i = 0; i < Config.hotKeys.Length; i++)
             {
                 //返回值为0，表示注册失败。使用Marshal.GetLastWin32Error()函数获取错误代码
                 if (!WinHotKey.RegKey(thisHandle, i, Config.hotKeys[i]))
@@ -268,9 +268,9 @@ namespace DesktopPaintor
             {
                 ColorCmd.BackColor = ColorDial.Color;
                 Config.PaintColor = ColorDial.Color;
-                // A non-zero mode means a paint form is running and must pick up the new colour.
-                // In mode 0 the colour only takes effect when painting next starts.
-                if ((int)Config.PaintFun != 0 && Paintf != null)
+                // Any mode but Empty means a paint form is running and must pick up the new colour.
+                // In Empty the colour only takes effect when painting next starts.
+                if (Config.PaintFun != Config.PaintFunction.Empty && Paintf != null)
                 {
                     Paintf.PaintFunctionChange();
                 }
@@ -349,7 +349,7 @@ namespace DesktopPaintor
             Config.PaintWidth = (int)numericUpDown1.Value;
             // A running paint form must pick up the new width. With no paint form, the width only
             // takes effect when painting next starts.
-            if ((int)Config.PaintFun != 0 && Paintf != null)
+            if (Config.PaintFun != Config.PaintFunction.Empty && Paintf != null)
             {
                 Paintf.PaintFunctionChange();
             }
@@ -455,10 +455,10 @@ namespace DesktopPaintor
         /// </summary>
         private void Glass()
         {
-            Thread.Sleep(1000);
+            Thread.Sleep(Config.GlassTime);
             this.Invoke(new MethodInvoker(() =>
             {
-                this.Opacity = 0.6;
+                this.Opacity = Config.Opacity;
             }));
         }
 

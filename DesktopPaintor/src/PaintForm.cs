@@ -164,7 +164,7 @@ namespace DesktopPaintor
         }
         private void PaintForm_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == (char)27)//ESC
+            if (e.KeyChar == (char)Keys.Escape)
             {
                 Close();
             }

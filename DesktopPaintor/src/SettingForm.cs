@@ -11,7 +11,7 @@ namespace DesktopPaintor
     {
         private IntPtr mainFormHandle;
         private MainForm mainForm;
-        private HotKey[] keys = new HotKey[10];
+        private HotKey[] keys = new HotKey[Config.hotKeys.Length];
         private TextBox[] boxes;
         public SettingForm(IntPtr MainFormHandle)
         {
@@ -19,7 +19,7 @@ namespace DesktopPaintor
             mainFormHandle = MainFormHandle;
             mainForm = (MainForm)Control.FromHandle(MainFormHandle);
             boxes = new TextBox[] { ColorText, WidthAText, WidthDText, PaintOnScreenText, PaintOnEmptyText, EraserText, SettingsText, SaveText, ExitText, HideShowText };
-            for (int i = 0; i < 10; i++)
+            for (int i = 0; i < Config.hotKeys.Length; i++)
             {
                 keys[i] = Config.hotKeys[i].Clone();
                 boxes[i].Text = keys[i].ToString();
@@ -54,7 +54,7 @@ namespace DesktopPaintor
         /// </summary>
         private void OK_Click(object sender, EventArgs e)
         {
-            for (int i = 0; i < 10; i++)
+            for (int i = 0; i < Config.hotKeys.Length; i++)
             {
                 if (keys[i].Modifiers == Config.hotKeys[i].Modifiers && keys[i].Key == Config.hotKeys[i].Key)
                     continue;

@@ -17,7 +17,7 @@ namespace DesktopPaintor
         /// </summary>
         const int WM_HOTKEY=0x0312;
         const int K_Color=0,K_WidthA=1,K_WidthD=2;
-        const int K_PanitOnScreen=3,K_PaintOnEmpty=4;
+        const int K_PaintOnScreen=3,K_PaintOnEmpty=4;
         const int K_Eraser=5,K_Settings=6,K_Save=7,K_Exit=8;
         const int K_HideShow=9;
         IntPtr thisHandle;
@@ -153,7 +153,7 @@ namespace DesktopPaintor
                                 }
                                 break;
                             }
-                        case K_PanitOnScreen:
+                        case K_PaintOnScreen:
                             if(PaintOnScreenCmd.Enabled)
                                 this.PaintOnScreen_Click(null, null);
                             break;
@@ -195,7 +195,7 @@ namespace DesktopPaintor
             Config.hotKeys[K_Color] = new HotKey(WinHotKey.KeyModifiers.Alt | WinHotKey.KeyModifiers.Control, Keys.C);
             Config.hotKeys[K_WidthA] = new HotKey(WinHotKey.KeyModifiers.Alt | WinHotKey.KeyModifiers.Control,Keys.Up);
             Config.hotKeys[K_WidthD] = new HotKey(WinHotKey.KeyModifiers.Alt | WinHotKey.KeyModifiers.Control, Keys.Down);
-            Config.hotKeys[K_PanitOnScreen] = new HotKey(WinHotKey.KeyModifiers.Alt | WinHotKey.KeyModifiers.Control, Keys.NumPad1);//小键盘
+            Config.hotKeys[K_PaintOnScreen] = new HotKey(WinHotKey.KeyModifiers.Alt | WinHotKey.KeyModifiers.Control, Keys.NumPad1);//小键盘
             Config.hotKeys[K_PaintOnEmpty] = new HotKey(WinHotKey.KeyModifiers.Alt | WinHotKey.KeyModifiers.Control, Keys.NumPad2);//小键盘
             Config.hotKeys[K_Eraser] = new HotKey(WinHotKey.KeyModifiers.Alt | WinHotKey.KeyModifiers.Control, Keys.E);
             Config.hotKeys[K_Settings] = new HotKey(WinHotKey.KeyModifiers.Alt | WinHotKey.KeyModifiers.Control, Keys.U);
@@ -302,7 +302,7 @@ namespace DesktopPaintor
             if (Config.PaintFun == Config.PaintFunction.Empty)
             {
                 Config.PaintFun = Config.PaintFunction.PaintOnScreen;
-                new Thread(new ThreadStart(PaintFrom)).Start();
+                new Thread(new ThreadStart(RunPaintForm)).Start();
             }
             if (Config.PaintFun == Config.PaintFunction.Eraser)
             {
@@ -320,7 +320,7 @@ namespace DesktopPaintor
             if (Config.PaintFun == Config.PaintFunction.Empty)
             {
                 Config.PaintFun = Config.PaintFunction.PaintOnEmpty;
-                new Thread(new ThreadStart(PaintFrom)).Start();
+                new Thread(new ThreadStart(RunPaintForm)).Start();
             }
             if (Config.PaintFun == Config.PaintFunction.Eraser)
             {
@@ -369,7 +369,7 @@ namespace DesktopPaintor
         /// Each PaintForm gets its own thread and message loop. The background flag keeps that
         /// thread from holding the process open after the toolbar exits.
         /// </summary>
-        private void PaintFrom()
+        private void RunPaintForm()
         {
             Thread.CurrentThread.IsBackground = true;
             Paintf = new PaintForm(thisHandle);
@@ -414,7 +414,7 @@ namespace DesktopPaintor
             toolTip1.SetToolTip(SaveCmd, "Save\r\nHotkey: " + Config.hotKeys[K_Save].ToString());
             toolTip1.SetToolTip(ColorCmd, "Color\r\nHotkey: " + Config.hotKeys[K_Color].ToString());
             toolTip1.SetToolTip(numericUpDown1, "Width\r\nHotkey Inc.: " + Config.hotKeys[K_WidthA].ToString() + "\r\nHotkey Dec.: " + Config.hotKeys[K_WidthD].ToString());
-            toolTip1.SetToolTip(PaintOnScreenCmd, "Paint On Screen\r\nHotkey: " + Config.hotKeys[K_PanitOnScreen].ToString());
+            toolTip1.SetToolTip(PaintOnScreenCmd, "Paint On Screen\r\nHotkey: " + Config.hotKeys[K_PaintOnScreen].ToString());
             toolTip1.SetToolTip(PaintOnEmptyCmd, "Paint On Empty\r\nHotkey: " + Config.hotKeys[K_PaintOnEmpty].ToString());
             toolTip1.SetToolTip(EraserCmd, "Eraser\r\nHotkey: " + Config.hotKeys[K_Eraser].ToString());
             toolTip1.SetToolTip(SettingsCmd, "Settings\r\nHotkey: " + Config.hotKeys[K_Settings].ToString());

@@ -58,7 +58,7 @@ namespace DesktopPaintor
         private int HalfWidth;
         private int ScreenWidth;
         private int ScreenHeight;
-        private  Boolean flag;
+        private  Boolean isMouseDown;
         #endregion
         #region Initial
         public PaintForm(IntPtr MainFormHandle)
@@ -123,7 +123,7 @@ namespace DesktopPaintor
                 // Alpha step per ring, shifted into the top byte. With PaintWidth 5 it is 51 <<
                 // 24, so after five rings the centre has had 255 added to its alpha. PaintWidth 0
                 // divides by zero.
-                int pad = 255 / HalfWidth << 24;
+                int alphaStep = 255 / HalfWidth << 24;
 
                 // The pointer is taken as the centre of the brush, so stamps are drawn from a
                 // point HalfWidth up and to the left of it.
@@ -134,7 +134,7 @@ namespace DesktopPaintor
                     // so the alpha builds up toward the centre and the brush has a soft edge.
                     for (int i = HalfWidth; i > 0; i--)
                     {
-                        argb += pad;
+                        argb += alphaStep;
 
                         GrapCursor.FillEllipse(new Pen(Color.FromArgb(argb)).Brush, HalfWidth - i, HalfWidth - i, i * 2, i * 2);
                     }
@@ -173,7 +173,7 @@ namespace DesktopPaintor
         {
             if (e.Button == MouseButtons.Left)
             {
-                flag = true;
+                isMouseDown = true;
                 location = e.Location;
                 // A stamp is made on press, so a click with no movement still leaves a mark.
                 DrawLine(location, location);
@@ -183,12 +183,12 @@ namespace DesktopPaintor
 
         private void PaintForm_MouseUp(object sender, MouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left) flag = false;
+            if (e.Button == MouseButtons.Left) isMouseDown = false;
             if (e.Button == MouseButtons.Right) Close();
         }
         private void PaintForm_MouseMove(object sender, MouseEventArgs e)
         {
-            if (flag)
+            if (isMouseDown)
             {
                 DrawLine(location, e.Location);
                 location = e.Location;
@@ -237,14 +237,14 @@ namespace DesktopPaintor
         {
             p1.Offset(Offset);
             p2.Offset(Offset);
-            bool pof = Config.PaintFun == Config.PaintFunction.PaintOnEmpty || Config.PaintFun == Config.PaintFunction.PaintOnScreen;
+            bool isPainting = Config.PaintFun == Config.PaintFunction.PaintOnEmpty || Config.PaintFun == Config.PaintFunction.PaintOnScreen;
             // A single click has no direction, so it is handled here and the step loops below,
             // which divide by the distance, are never entered with it.
             if (p1 == p2)
             {
                 int x = p1.X;
                 int y = p1.Y;
-                if (!pof) cursor = back.Clone(GetRectangle(ref x, ref y, HalfWidth * 2, HalfWidth * 2), PixelFormat.Format32bppArgb);
+                if (!isPainting) cursor = back.Clone(GetRectangle(ref x, ref y, HalfWidth * 2, HalfWidth * 2), PixelFormat.Format32bppArgb);
                 GrapBack.DrawImage(cursor, x, y);
                 return;
             }
@@ -263,7 +263,7 @@ namespace DesktopPaintor
                 {
                     int x = i;
                     int y = (int)(p1.Y + (p2.Y - (float)p1.Y) * (i - p1.X) / ((float)p2.X - p1.X));
-                    if (!pof) cursor = back.Clone(GetRectangle(ref x, ref y, HalfWidth * 2, HalfWidth * 2), PixelFormat.Format32bppArgb);
+                    if (!isPainting) cursor = back.Clone(GetRectangle(ref x, ref y, HalfWidth * 2, HalfWidth * 2), PixelFormat.Format32bppArgb);
                     GrapBack.DrawImage(cursor, x, y);
                 }
             }
@@ -279,7 +279,7 @@ namespace DesktopPaintor
                 {
                     int x = (int)((p1.X) + (p2.X - (float)p1.X) * (i - p1.Y) / (p2.Y - p1.Y));
                     int y = i;
-                    if (!pof) cursor = back.Clone(GetRectangle(ref x, ref y, HalfWidth * 2, HalfWidth * 2), PixelFormat.Format32bppArgb);
+                    if (!isPainting) cursor = back.Clone(GetRectangle(ref x, ref y, HalfWidth * 2, HalfWidth * 2), PixelFormat.Format32bppArgb);
                     GrapBack.DrawImage(cursor, x, y);
                 }
             }

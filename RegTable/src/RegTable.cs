@@ -18,13 +18,11 @@ namespace RegTable
         }
         public string GetRegistData(string name)
         {
-            string registData;
             RegistryKey hkml = Registry.LocalMachine;
             RegistryKey software = hkml.OpenSubKey("SOFTWARE", true);
             RegistryKey aimdir = software.OpenSubKey("DesktopPainter", true);
             RegistryKey key1 = aimdir.OpenSubKey(name);
-            registData = key1.GetValue(name).ToString();
-            return registData;
+            return key1.GetValue(name).ToString();
         }
         /// <summary>
         /// 写入注册表
@@ -53,7 +51,6 @@ namespace RegTable
         }
         public bool IsRegeditExit(string name)
         {
-            bool _exit = false;
             RegistryKey hkml = Registry.LocalMachine;
             RegistryKey software = hkml.OpenSubKey("SOFTWARE", true);
             RegistryKey aimdir = software.OpenSubKey("DesktopPainter", true);
@@ -64,16 +61,14 @@ namespace RegTable
                 {
                     if (string.Equals(itemname, name, StringComparison.OrdinalIgnoreCase))
                     {
-                        _exit = true;
-                        return _exit;
+                        return true;
                     }
                 }
             }
-            return _exit;
+            return false;
         }
         public bool IsDesktopPainterExit()
         {
-            bool _exit = false;
             RegistryKey hkml = Registry.LocalMachine;
             RegistryKey software = hkml.OpenSubKey("SOFTWARE", true);
             if (software != null)
@@ -83,12 +78,11 @@ namespace RegTable
                 {
                     if (string.Equals(itemname, "DesktopPainter", StringComparison.OrdinalIgnoreCase))
                     {
-                        _exit = true;
-                        return _exit;
+                        return true;
                     }
                 }
             }
-            return _exit;
+            return false;
         }
     }
     public class Opperations

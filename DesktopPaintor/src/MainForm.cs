@@ -431,9 +431,17 @@ namespace DesktopPaintor
         /// </summary>
         private void _MouseEnter(object sender, EventArgs e)
         {
-            if (GlassThread.IsAlive)
-                GlassThread.Abort();
+            StopGlass();
             this.Opacity = 1;
+        }
+
+        /// <summary>
+        /// Ends a fade thread that is still waiting, so it no longer dims or calls Invoke.
+        /// </summary>
+        private void StopGlass()
+        {
+            if (GlassThread != null && GlassThread.IsAlive)
+                GlassThread.Abort();
         }
 
         private void _MouseLeave(object sender, EventArgs e)
@@ -442,8 +450,7 @@ namespace DesktopPaintor
             // only if the cursor is really outside the form's bounds.
             if (System.Windows.Forms.Cursor.Position.X < Location.X || System.Windows.Forms.Cursor.Position.X >= Location.X + this.Width || System.Windows.Forms.Cursor.Position.Y < Location.Y || System.Windows.Forms.Cursor.Position.Y >= Location.Y + this.Height)
             {
-                if (GlassThread.IsAlive)
-                    GlassThread.Abort();
+                StopGlass();
                 GlassThread = new Thread(new ThreadStart(Glass));
                 GlassThread.Start();
             }
@@ -489,8 +496,8 @@ namespace DesktopPaintor
                 components.Dispose();
             }
             // A fade thread still waiting would call Invoke on the closed toolbar.
-            if (disposing && GlassThread != null && GlassThread.IsAlive)
-                GlassThread.Abort();
+            if (disposing)
+                StopGlass();
             base.Dispose(disposing);
         }
 
